@@ -45,6 +45,11 @@ public class health : MonoBehaviour
             // Update redraws the bar.
             health_num_change += (changeMaxHealth < 0 ? changeCurrHealth : changeCurrHealth + changeMaxHealth + 0.001f);
             health_num_max += changeMaxHealth;
+            if (health_num_curr > health_num_max)
+            {
+                health_num_curr = health_num_max;
+            }
+            this.update_state(health_num_max, health_num_curr);
 
             return true;
         }

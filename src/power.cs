@@ -20,7 +20,7 @@ public class power : MonoBehaviour
         {
             power_num_curr += power_num_change * Time.deltaTime * 2;
             power_num_change -= (power_num_change * Time.deltaTime * 2);
-            // Only the upper bound is enforced, and lowering max shrinks current here.
+            // Only the upper bound is enforced, here and in changePower.
             if (power_num_curr > power_num_max)
             {
                 power_num_curr = power_num_max;
@@ -43,6 +43,11 @@ public class power : MonoBehaviour
             // the bar redraws.
             power_num_change += (changeMaxPower < 0 ? changeCurrPower : changeCurrPower + changeMaxPower + 0.001f);
             power_num_max += changeMaxPower;
+            if (power_num_curr > power_num_max)
+            {
+                power_num_curr = power_num_max;
+            }
+            this.update_state(power_num_max, power_num_curr);
 
             return true;
         }

@@ -32,7 +32,7 @@ public class tester : MonoBehaviour
         if (Input.GetKey("w"))
         {
             if (Input.GetKeyDown(KeyCode.LeftShift))
-                this.controller.changeHealth(50, 0);
+                this.controller.changeHealth(-50, 0);
             else
                 this.controller.changeHealth(-0.5f, 0);
         }

@@ -15,16 +15,20 @@ public class Jobs
     public void HealthBarEasesAChangeInAndSizesItsBars()
     {
         scene.Step("");
+        Assert.True(scene.health.changeHealth(-5, 0));
+        Assert.StartsWith("health 95.00/95.00 fill 95.00 bg 97.00 |", scene.Step(""));
         Assert.True(scene.health.changeHealth(0, -30));
-        Assert.StartsWith("health 99.00/100.00 fill 99.00 bg 102.00 |", scene.Step(""));
+        Assert.StartsWith("health 94.00/95.00 fill 94.00 bg 97.00 |", scene.Step(""));
     }
 
     [Fact]
     public void PowerBarEasesAChangeInAndSizesItsBars()
     {
         scene.Step("");
+        Assert.True(scene.power.changePower(-5, 0));
+        Assert.Contains("| power 95.00/95.00 fill 95.00 bg 97.00 |", scene.Step(""));
         Assert.True(scene.power.changePower(0, -30));
-        Assert.Contains("| power 99.00/100.00 fill 99.00 bg 102.00 |", scene.Step(""));
+        Assert.Contains("| power 94.00/95.00 fill 94.00 bg 97.00 |", scene.Step(""));
     }
 
     [Fact]
@@ -40,8 +44,8 @@ public class Jobs
     [Fact]
     public void TesterKeysChangeTheBarsAndShiftGivesOneBigStep()
     {
-        Assert.StartsWith("health 100.00/95.00 ", scene.Step("q LeftShift"));
-        Assert.StartsWith("health 100.00/94.50 ", scene.Step("q LeftShift"));
+        Assert.StartsWith("health 95.00/95.00 ", scene.Step("q LeftShift"));
+        Assert.StartsWith("health 94.50/94.50 ", scene.Step("q LeftShift"));
         Assert.Contains("| power 99.33/100.00 ", scene.Step("s"));
     }
 
