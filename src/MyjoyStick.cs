@@ -10,21 +10,19 @@ public class MyjoyStick : MonoBehaviour
 {
     public Vector3 input = new Vector3(0f, 0f, 0f);
     float width, height;
-    bool flag_bool = false;
+    bool released = false;
     Transform parent;
     void Start()
     {
         width = Screen.width * 0.5f;
         height = Screen.height * 0.6f;
-        parent = transform.parent.gameObject.transform;
+        parent = transform.parent;
     }
     void Update()
     {
-        flag_bool = true;
+        released = true;
         var center = (Vector2)parent.position;
-        var touchPositions = this.Return_curr_locations();
-
-        foreach (var pos in touchPositions)
+        foreach (var pos in this.Return_curr_locations())
         {
             // Only presses in the left half and bottom 60% of the screen steer. The first such
             // press wins.
@@ -37,43 +35,43 @@ public class MyjoyStick : MonoBehaviour
                 // 10.
                 input.z = Mathf.Pow(Mathf.Min(1.16f, target.magnitude) * 4, 1.5f);
                 target = target.normalized;
-                moveTward(target);
+                turnToward(target);
                 input.x = target.x;
                 input.y = target.y;
-                flag_bool = false;
+                released = false;
                 break;
             }
         }
         // With no steering press, the stick re-centres and the parent's tilt eases back to zero.
-        if (flag_bool)
+        if (released)
         {
             input.x = 0;
             input.y = 0;
             input.z = 0;
-            transform.position = (Vector2)center;
-            parent.position = parent.parent.transform.position;
-            float tmp2 = parent.localEulerAngles.z;
+            transform.position = center;
+            parent.position = parent.parent.position;
+            float tilt = parent.localEulerAngles.z;
 
             // The angle is folded to 0..180. Above 3 degrees it turns 5x the remainder per second,
             // otherwise it snaps to zero.
-            if ((tmp2 > 180 ? 360 - tmp2 : tmp2) > 3)
+            if ((tilt > 180 ? 360 - tilt : tilt) > 3)
             {
-                parent.transform.Rotate(0, 0, (tmp2 < 180 ? -tmp2 : (360 - tmp2)) * Time.deltaTime * 5);
+                parent.Rotate(0, 0, (tilt < 180 ? -tilt : (360 - tilt)) * Time.deltaTime * 5);
             }
             else
             {
-                parent.transform.Rotate(0, 0, -tmp2);
+                parent.Rotate(0, 0, -tilt);
             }
         }
     }
 
-    void moveTward(in Vector2 touchPosition)
+    void turnToward(in Vector2 direction)
     {
         // Atan2(x, y) gives the angle from +y, clockwise. It is negated because a positive z
         // rotation turns counter-clockwise.
-        float tmp = Mathf.Atan2(touchPosition.x, touchPosition.y);
-        Debug.Log((tmp * 180 / Mathf.PI).ToString("F5"));
-        parent.transform.localEulerAngles = new Vector3(0, 0, -(tmp * 180 / Mathf.PI));
+        float angle = Mathf.Atan2(direction.x, direction.y);
+        Debug.Log((angle * 180 / Mathf.PI).ToString("F5"));
+        parent.localEulerAngles = new Vector3(0, 0, -(angle * 180 / Mathf.PI));
     }
     IEnumerable<Vector2> Return_curr_locations()
     {
