@@ -17,7 +17,7 @@ public class health : MonoBehaviour
     {
         // The pending change decays: each frame applies 2*deltaTime of what remains. At 60 fps
         // that is about 3.3% per frame.
-        if (Mathf.Abs(health_num_change) != 0)
+        if (health_num_change != 0)
         {
             health_num_curr += health_num_change * Time.deltaTime * 2;
             health_num_change -= (health_num_change * Time.deltaTime * 2);
@@ -30,11 +30,11 @@ public class health : MonoBehaviour
             this.update_state(health_num_max, health_num_curr);
         }
     }
-    void update_state(float power_max, float power_curr)
+    void update_state(float health_max, float health_curr)
     {
         // Bar width equals the value. The background is 2 units wider so the fill sits inside it.
-        cur_gobj.GetComponent<RectTransform>().sizeDelta = new Vector2(power_curr, 19);
-        background_gobj.GetComponent<RectTransform>().sizeDelta = new Vector2(power_max + 2, 22);
+        cur_gobj.GetComponent<RectTransform>().sizeDelta = new Vector2(health_curr, 19);
+        background_gobj.GetComponent<RectTransform>().sizeDelta = new Vector2(health_max + 2, 22);
     }
     public bool changeHealth(float changeMaxHealth, float changeCurrHealth)
     {

@@ -16,7 +16,7 @@ public class power : MonoBehaviour
     void Update()
     {
         // Same easing as health: 2*deltaTime of the remaining change is applied each frame.
-        if (Mathf.Abs(power_num_change) != 0)
+        if (power_num_change != 0)
         {
             power_num_curr += power_num_change * Time.deltaTime * 2;
             power_num_change -= (power_num_change * Time.deltaTime * 2);

@@ -32,7 +32,6 @@ namespace UnityEngine
         public const float PI = MathF.PI;
         public static float Pow(float f, float p) => MathF.Pow(f, p);
         public static float Min(float a, float b) => MathF.Min(a, b);
-        public static float Abs(float f) => MathF.Abs(f);
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
     }
 
