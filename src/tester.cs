@@ -4,7 +4,7 @@ public class tester : MonoBehaviour
 {
     public GameObject api;
     controller controller;
-    int i;
+    int frame;
     void Start()
     {
         // This and controller's 60 are both set in Start. Whichever Start runs last decides the
@@ -14,11 +14,11 @@ public class tester : MonoBehaviour
     }
     void Update()
     {
-        if (i > 60)
+        if (frame > 60)
         {
-            i = 0;
+            frame = 0;
         }
-        i++;
+        frame++;
         // controller takes (current, max), so q changes max and w/e change current.
         if (Input.GetKey("q"))//health
         {
